@@ -1,0 +1,7 @@
+public class GameData
+{
+    public static readonly GameData Instance = new GameData();
+
+    public int tryUseWeaponId;
+    public int bulletCount;
+}
