@@ -28,12 +28,12 @@ public class MinotaurObs : ZombieObs
 
     IEnumerator SkillControl()
     {
-        // The Minotaur winds up for 0.6s, charges at 20 times moveDiretion for 0.6s, then recovers
+        // The Minotaur winds up for 0.6s, charges at 20 times moveDirection for 0.6s, then recovers
         // for 0.6s before it walks again.
         zombieAnimtor.StartSkill();
         thisRigid.velocity = Vector3.zero;
         yield return new WaitForSeconds(0.6f);
-        thisRigid.velocity = moveDiretion * 20;
+        thisRigid.velocity = moveDirection * 20;
         yield return new WaitForSeconds(0.6f);
         thisRigid.velocity = Vector3.zero;
         zombieAnimtor.StopSkill();

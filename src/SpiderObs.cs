@@ -28,7 +28,7 @@ public class SpiderObs : ZombieObs
         zombieAnimtor.MoveAttack();
         // The leap velocity is set once and is not reset here. Movement takes over again when
         // isMoving turns true 1s later.
-        thisRigid.velocity = moveDiretion * 10;
+        thisRigid.velocity = moveDirection * 10;
         yield return new WaitForSeconds(1f);
         OnSkillComplete();
     }

@@ -8,7 +8,7 @@ public class ZombieObs : MonoBehaviour
     protected bool isActive;
     protected bool isCanBeAttacke;
     protected bool isMoving;
-    protected Vector3 moveDiretion;
+    protected Vector3 moveDirection;
     protected Rigidbody thisRigid;
     protected ZombieAnimator zombieAnimtor;
 
@@ -30,7 +30,7 @@ public class ZombieObs : MonoBehaviour
             return;
         }
         Vector3 toPlayer = PlayerController.Instance.transform.position - transform.position;
-        moveDiretion = toPlayer.normalized;
+        moveDirection = toPlayer.normalized;
         UpdateDistanceToPlayer(toPlayer.magnitude);
     }
 
@@ -41,7 +41,7 @@ public class ZombieObs : MonoBehaviour
     {
         if (isMoving)
         {
-            thisRigid.velocity = moveDiretion * moveSpeed;
+            thisRigid.velocity = moveDirection * moveSpeed;
         }
     }
 
