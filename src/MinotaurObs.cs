@@ -30,15 +30,15 @@ public class MinotaurObs : ZombieObs
     {
         // The Minotaur winds up for 0.6s, charges at 20 times moveDirection for 0.6s, then recovers
         // for 0.6s before it walks again.
-        zombieAnimtor.StartSkill();
+        zombieAnimator.StartSkill();
         thisRigid.velocity = Vector3.zero;
         yield return new WaitForSeconds(0.6f);
         thisRigid.velocity = moveDirection * 20;
         yield return new WaitForSeconds(0.6f);
         thisRigid.velocity = Vector3.zero;
-        zombieAnimtor.StopSkill();
+        zombieAnimator.StopSkill();
         yield return new WaitForSeconds(0.6f);
-        zombieAnimtor.Walk();
+        zombieAnimator.Walk();
         isMoving = true;
     }
 
@@ -50,7 +50,7 @@ public class MinotaurObs : ZombieObs
         // Minotaur is not left stuck with isMoving false.
         StopCoroutine("SkillControl");
         thisRigid.velocity = Vector3.zero;
-        zombieAnimtor.StopSkill();
+        zombieAnimator.StopSkill();
         isMoving = true;
         base.GetItem();
     }

@@ -25,7 +25,7 @@ public class SpiderObs : ZombieObs
 
     IEnumerator SkillControl()
     {
-        zombieAnimtor.MoveAttack();
+        zombieAnimator.MoveAttack();
         // The leap velocity is set once and is not reset here. Movement takes over again when
         // isMoving turns true 1s later.
         thisRigid.velocity = moveDirection * 10;

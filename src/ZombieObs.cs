@@ -10,14 +10,14 @@ public class ZombieObs : MonoBehaviour
     protected bool isMoving;
     protected Vector3 moveDirection;
     protected Rigidbody thisRigid;
-    protected ZombieAnimator zombieAnimtor;
+    protected ZombieAnimator zombieAnimator;
 
     void Start()
     {
-        zombieAnimtor = GetComponent<ZombieAnimator>();
-        zombieAnimtor.Init();
+        zombieAnimator = GetComponent<ZombieAnimator>();
+        zombieAnimator.Init();
         thisRigid = GetComponent<Rigidbody>();
-        zombieAnimtor.Walk();
+        zombieAnimator.Walk();
         isActive = true;
         isCanBeAttacke = true;
         isMoving = true;
@@ -55,12 +55,12 @@ public class ZombieObs : MonoBehaviour
         hp--;
         if (hp > 0)
         {
-            zombieAnimtor.BeAttack();
+            zombieAnimator.BeAttack();
             return;
         }
         isActive = false;
         isMoving = false;
         thisRigid.velocity = Vector3.zero;
-        zombieAnimtor.IsDead = true;
+        zombieAnimator.IsDead = true;
     }
 }
