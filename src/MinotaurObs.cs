@@ -44,7 +44,7 @@ public class MinotaurObs : ZombieObs
 
     public override void GetItem()
     {
-        if (!isActive || !isCanBeAttacke) return;
+        if (!isActive || !isCanBeAttacked) return;
 
         // Being hit cancels the charge partway and clears its velocity and skill state, so the
         // Minotaur is not left stuck with isMoving false.

@@ -6,7 +6,7 @@ public class ZombieObs : MonoBehaviour
     public int hp = 3;
 
     protected bool isActive;
-    protected bool isCanBeAttacke;
+    protected bool isCanBeAttacked;
     protected bool isMoving;
     protected Vector3 moveDirection;
     protected Rigidbody thisRigid;
@@ -19,7 +19,7 @@ public class ZombieObs : MonoBehaviour
         thisRigid = GetComponent<Rigidbody>();
         zombieAnimator.Walk();
         isActive = true;
-        isCanBeAttacke = true;
+        isCanBeAttacked = true;
         isMoving = true;
     }
 
@@ -50,7 +50,7 @@ public class ZombieObs : MonoBehaviour
     /// </summary>
     public virtual void GetItem()
     {
-        if (!isActive || !isCanBeAttacke) return;
+        if (!isActive || !isCanBeAttacked) return;
 
         hp--;
         if (hp > 0)
